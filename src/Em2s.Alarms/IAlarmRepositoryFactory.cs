@@ -1,0 +1,7 @@
+namespace FendaVia.Em2s.Alarms
+{
+    public interface IAlarmRepositoryFactory
+    {
+        IAlarmRepository Create();
+    }
+}
