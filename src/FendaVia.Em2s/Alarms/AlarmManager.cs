@@ -130,7 +130,7 @@ namespace FendaVia.Em2s.Alarms
                 AlarmState alarmState = alarmStatus[alarm.Id];
                 if (alarmState.LastProcessedTime == null)
                 {
-                    LoadLastAlarmEndFromRepository(alarmState, time);
+                    LoadLastAlarmEndFromRepository(alarmState, alarm, time);
                 }
 
                 if (alarmState.LastProcessedTime == null || (alarmState.LastProcessedTime < time && alarmState.CurrentAlarmSample == null))
@@ -359,12 +359,13 @@ namespace FendaVia.Em2s.Alarms
             }
         }
 
-        private void LoadLastAlarmEndFromRepository(AlarmState status, DateTime time)
+        private void LoadLastAlarmEndFromRepository(AlarmState status, IAlarm alarm, DateTime time)
         {
             AlarmSampleQuery lastAlarmQuery = new AlarmSampleQuery();
             lastAlarmQuery.Status = AlarmStatusFilter.Inactive;
             lastAlarmQuery.StartTime = time;
             lastAlarmQuery.EndTime = DateTimeHelper.UtcMaxValueInSeconds;
+            lastAlarmQuery.Alarms.Add(alarm);
 
             AlarmSample[] samples = Get(lastAlarmQuery);
 
