@@ -26,4 +26,19 @@ public class AlarmOnLackOfDataTaskTests
 
         Assert.Empty(test.GetAll());
     }
+
+    [Fact]
+    public async Task Execute_RaisesWhenTheTimeSeriesHasNoValidValue_AndRunsWithoutAlarms()
+    {
+        var test = new AlarmTestStore();
+        var flow = new ScalarTimeSeries { Name = "Flow" };
+        var alarm = new TimeSeriesAlarm { Name = "No flow data", AlarmTimeSeries = flow, TimeSinceLastValue = TimeSpan.FromMinutes(5) };
+        flow.AddDataSamples(test.Store, new DataSample<double> { Time = DateTimeHelper.UtcNowInSeconds, Value = 2, IsValid = false });
+
+        await new AlarmOnLackOfDataTask().ExecuteAsync(test.Store);
+        await new AlarmOnLackOfDataTask { TimeSeriesAlarmsCollection = [alarm] }.ExecuteAsync(test.Store);
+
+        var sample = Assert.Single(test.GetAll());
+        Assert.Equal((alarm.Id, true), (sample.Alarm.Id, sample.IsActive));
+    }
 }

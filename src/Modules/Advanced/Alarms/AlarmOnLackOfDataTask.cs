@@ -18,7 +18,7 @@ public class AlarmOnLackOfDataTask : TaskBase
 
     protected override async Task OnExecuteAsync(ITaskExecutionContext context)
     {
-        if (TimeSeriesAlarmsCollection.Any())
+        if (TimeSeriesAlarmsCollection?.Any() == true)
         {
             var alarmsOptionsManager = ServiceProvider.GetService<IOptions<AlarmManagerOptions>>();
 
@@ -34,7 +34,7 @@ public class AlarmOnLackOfDataTask : TaskBase
         var currentTime = DateTime.UtcNow.RoundToSeconds();
         var valueSample = await alarm.AlarmTimeSeries.GetDataSampleAsync(new InstantTimeSeriesQuery(currentTime) { IsValid = true, IsMissing = false });
         var instance = alarmManagerOptions.Value.Alarms.FirstOrDefault(x => x.Id == alarm.Id);
-        if (valueSample?.Time < currentTime.Subtract(alarm.TimeSinceLastValue))
+        if (valueSample == null || valueSample.Time < currentTime.Subtract(alarm.TimeSinceLastValue))
         {
             if (instance == null)
             {
