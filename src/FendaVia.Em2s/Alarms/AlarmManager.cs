@@ -306,17 +306,17 @@ namespace FendaVia.Em2s.Alarms
 
         private void Initialize()
         {
-            // Check actives alarms
+            // Check active alarms
 
-            AlarmSampleQuery actifAlarmQuery = new AlarmSampleQuery();
-            actifAlarmQuery.Status = AlarmStatusFilter.Active;
-            AlarmSample[] actifSamples = Get(actifAlarmQuery);
+            AlarmSampleQuery activeAlarmQuery = new AlarmSampleQuery();
+            activeAlarmQuery.Status = AlarmStatusFilter.Active;
+            AlarmSample[] activeSamples = Get(activeAlarmQuery);
             HashSet<Guid> duplicatedAlarmIds = new HashSet<Guid>();
 
             foreach (IAlarm alarm in alarms)
             {
                 // Status related to alarm is already active
-                AlarmSample actifAlarm = actifSamples.FirstOrDefault(a => a.Alarm.Id == alarm.Id);
+                AlarmSample activeAlarm = activeSamples.FirstOrDefault(a => a.Alarm.Id == alarm.Id);
 
                 if (alarmStatus.ContainsKey(alarm.Id))
                 {
@@ -325,7 +325,7 @@ namespace FendaVia.Em2s.Alarms
                     continue;
                 }
 
-                AlarmState status = actifAlarm != null ? new AlarmState(actifAlarm) : new AlarmState();
+                AlarmState status = activeAlarm != null ? new AlarmState(activeAlarm) : new AlarmState();
                 alarmStatus.Add(alarm.Id, status);
             }
 
