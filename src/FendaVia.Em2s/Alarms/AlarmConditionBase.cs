@@ -5,7 +5,7 @@ namespace FendaVia.Em2s.Alarms
     /// <summary>
     /// Represents the base class of a condition to be respected for an alarm to be raised.
     /// </summary>
-    [DataContract(Name = "AlarmConditionBaseOf{0}", Namespace = "http://schemas.fendavia.com/em2s/1.0.0")]
+    [DataContract(Name = "AlarmConditionBaseOf{0}", Namespace = Em2sConstants.Em2sXmlNamespace)]
     public abstract class AlarmConditionBase<TValue>
     {
         #region Methods

@@ -5,7 +5,7 @@ namespace FendaVia.Em2s.TimeSeries
     /// <summary>
     /// Represents the alarm of a scalar time series.
     /// </summary>
-    [DataContract(Namespace = "http://schemas.fendavia.com/em2s/1.0.0")]
+    [DataContract(Namespace = Em2sConstants.Em2sXmlNamespace)]
     public class ScalarTimeSeriesAlarm : TimeSeriesAlarmBase<double>
     {
     }

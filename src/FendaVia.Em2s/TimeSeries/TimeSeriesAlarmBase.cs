@@ -9,7 +9,7 @@ namespace FendaVia.Em2s.TimeSeries
     /// <summary>
     /// Represents the base class of an alarm concerned by a time series.
     /// </summary>
-    [DataContract(Name = "TimeSeriesAlarmBaseOf{0}", Namespace = "http://schemas.fendavia.com/em2s/1.0.0")]
+    [DataContract(Name = "TimeSeriesAlarmBaseOf{0}", Namespace = Em2sConstants.Em2sXmlNamespace)]
     [KnownType(typeof(ScalarTimeSeriesAlarm))]
     public abstract class TimeSeriesAlarmBase<TValue> : TimeSeriesAlarmBase, IAlarm
     {
