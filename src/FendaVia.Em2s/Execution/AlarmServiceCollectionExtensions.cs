@@ -21,7 +21,7 @@ public static class AlarmServiceCollectionExtensions
         ValidationHelper.IsNotNull(options, nameof(options));
 
         configuration.RegisterEntityStoreService<IAlarmManager, AlarmManager>();
-        configuration.RegisterEntityStoreService<IOptions<AlarmManagerOptions>>((IOptions<AlarmManagerOptions>)DelegateConfigurableOptions.From<AlarmManagerOptions>(options));
+        configuration.RegisterEntityStoreService<IOptions<AlarmManagerOptions>>(DelegateConfigurableOptions.From<AlarmManagerOptions>(options));
         configuration.RegisterEntityStoreService<IAlarmListener, DummyAlarmListener>();
 
         return new AlarmConfigurationServiceBuilder(configuration);

@@ -80,7 +80,7 @@ public sealed class AlarmSample
     /// Gets a value indicating whether the alarm is active.
     /// An alarm is active if it hasn't ended.
     /// </summary>
-    public bool IsActive => EndTime.HasValue ? false : true;
+    public bool IsActive => !EndTime.HasValue;
 
     public long Id => id;
     public string Key => key;
