@@ -20,11 +20,11 @@ public class AlarmOnLackOfDataTask : TaskBase
     {
         if (TimeSeriesAlarmsCollection?.Any() == true)
         {
-            var alarmsOptionsManager = ServiceProvider.GetService<IOptions<AlarmManagerOptions>>();
+            var alarmManagerOptions = ServiceProvider.GetService<IOptions<AlarmManagerOptions>>();
 
             foreach (var alarm in TimeSeriesAlarmsCollection)
             {
-                await HandleMissingDataDetectionAsync(alarm, alarmsOptionsManager);
+                await HandleMissingDataDetectionAsync(alarm, alarmManagerOptions);
             }
         }
     }
